@@ -10,8 +10,8 @@ public class DontDestroyOnLoad : MonoBehaviour {
 		
 		DontDestroyOnLoad (this.gameObject);
 
-		// The threshold is 2, so a second instance is tolerated and only a third destroys itself.
-		if (FindObjectsOfType<DontDestroyOnLoad> ().Length > 2) {
+		// A second instance, from a scene loaded again, destroys itself.
+		if (FindObjectsOfType<DontDestroyOnLoad> ().Length > 1) {
 			Debug.Log ("More than 1");
 			Destroy (this.gameObject);
 		} 

@@ -34,8 +34,8 @@ public class UI_Button_WatchVideoHandler : MonoBehaviour
 	public bool hasVideoWatched()
 	{
 		Debug.Log("hasVideoWatched : "+PlayerPrefs.GetInt(this.gameObject.name));
-		// The key read here is the first child's name, so this object needs at least one child.
-		if(PlayerPrefs.GetInt(this.gameObject.transform.GetChild(0).transform.gameObject.name)==1)
+		// The key read here is this object's name, the one VideoWatched writes.
+		if(PlayerPrefs.GetInt(this.gameObject.name)==1)
 		{
 			return true;
 		}

@@ -1,0 +1,28 @@
+public enum SoundName
+{
+	character_walk_in_or_out,
+	slider,
+	scan,
+	bill_out,
+	sprinkle,
+	Drag_Drop,
+	milk,
+	BGM_Game_Play,
+	selection,
+	popup_open,
+	popup_close,
+	btn_press,
+	gradder,
+	flipflap,
+	pipping_bag,
+	fry_idle2,
+	start,
+	salt,
+	water,
+	egg,
+	mixer,
+	electric_grander,
+	clockticking,
+	stamp,
+	flour_or_sugar
+}

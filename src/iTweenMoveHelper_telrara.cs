@@ -1,0 +1,5 @@
+/// <summary>
+/// The kitchen scenes' move helper; it moves the same way.
+/// </summary>
+public class iTweenMoveHelper_telrara : iTweenMoveHelper {
+}

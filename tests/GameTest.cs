@@ -29,6 +29,45 @@ public abstract class GameTest : IDisposable
 		Assert.Empty (Host.exceptions);
 	}
 
+	/// <summary>Loads a kitchen or menu scene: camera, sound manager, completion particle and its own objects.</summary>
+	protected static void Open (string scene, Action build)
+	{
+		Host.AddScene (scene, -1, () => {
+			ShopScene.Basics ();
+			GameObject particle = ShopScene.Make ("CompletionParticle", 0, 0);
+			particle.AddComponent<CompletionParticle> ();
+			ShopScene.Make ("Particle", 0, 0, particle).AddComponent<ParticleSystem> ();
+			build ();
+		});
+		Host.Load (scene);
+		Host.Frame ();
+	}
+
+	/// <summary>A draggable box (Drag) that lands where the pointer does.</summary>
+	protected static GameObject Dragged (string name, float x, float y, string msg, GameObject parent = null)
+	{
+		GameObject go = ShopScene.SpriteBox (name, x, y, parent);
+		Drag drag = go.AddComponent<Drag> ();
+		drag.msg = msg;
+		drag.moveAway = 0;
+		return go;
+	}
+
+	/// <summary>A pulsing scale hint, whose iTween the scripts halt.</summary>
+	protected static void Pulse (GameObject go, bool on = true)
+	{
+		iTweenScaleHelper_telrara pulse = go.AddComponent<iTweenScaleHelper_telrara> ();
+		pulse.EndPoint = new Vector3 (1.2f, 1.2f, 1);
+		pulse.enabled = on;
+	}
+
+	protected static Animator Anim (GameObject go, bool on = false)
+	{
+		Animator anim = go.AddComponent<Animator> ();
+		anim.enabled = on;
+		return anim;
+	}
+
 	protected static GameObject Find (string name) { return GameObject.Find (name); }
 	protected static Vector2 At (string name) { return Find (name).transform.position; }
 	protected static T Get<T> (string name) { return Find (name).GetComponent<T> (); }

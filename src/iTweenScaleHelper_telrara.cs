@@ -7,7 +7,6 @@ using UnityEngine;
 public class iTweenScaleHelper_telrara : MonoBehaviour {
 
 	public Vector3 EndPoint;
-	public float time = 0.5f;
 	Vector3 startScale;
 	bool toEnd;
 
@@ -21,7 +20,7 @@ public class iTweenScaleHelper_telrara : MonoBehaviour {
 		if (GetComponent<iTween> () == null) {
 			toEnd = !toEnd;
 			Vector3 to = toEnd ? EndPoint : startScale;
-			iTween.ScaleTo (gameObject, iTween.Hash ("x", to.x, "y", to.y, "time", time, "easeType", iTween.EaseType.linear));
+			iTween.ScaleTo (gameObject, iTween.Hash ("x", to.x, "y", to.y, "time", 0.5f, "easeType", iTween.EaseType.linear));
 		}
 	}
 }

@@ -185,18 +185,12 @@ namespace UnityEngine
 		static void Enter (Collider2D a, Collider2D b)
 		{
 			if (a.isTrigger || b.isTrigger) {
-				Receive (a.gameObject, "OnTriggerEnter2D", b);
-				Receive (b.gameObject, "OnTriggerEnter2D", a);
+				Engine.Notify (a.gameObject, "OnTriggerEnter2D", true, b);
+				Engine.Notify (b.gameObject, "OnTriggerEnter2D", true, a);
 			} else {
-				Receive (a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b });
-				Receive (b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a });
+				Engine.Notify (a.gameObject, "OnCollisionEnter2D", true, new Collision2D { collider = b });
+				Engine.Notify (b.gameObject, "OnCollisionEnter2D", true, new Collision2D { collider = a });
 			}
-		}
-
-		static void Receive (GameObject go, string message, object arg)
-		{
-			foreach (MonoBehaviour s in go.components.OfType<MonoBehaviour> ().ToArray ())
-				if (s.live && !go.destroyed) Engine.Call (s, message, true, arg);
 		}
 	}
 }

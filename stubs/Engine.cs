@@ -266,6 +266,13 @@ namespace UnityEngine
 			if (!received) Debug.LogError ("SendMessage " + name + " has no receiver!");
 		}
 
+		/// <summary>An engine event: only the object's enabled scripts get it, and none has to.</summary>
+		internal static void Notify (GameObject go, string name, bool hasArg = false, object arg = null)
+		{
+			foreach (MonoBehaviour s in go.components.OfType<MonoBehaviour> ().Where (s => s.live).ToArray ())
+				if (!go.destroyed) Call (s, name, hasArg, arg);
+		}
+
 		/// <summary>Runs Awake, OnEnable and OnDisable as the component's object and flag now stand.</summary>
 		internal static void Refresh (Component c)
 		{

@@ -3,7 +3,6 @@
 // None of this is Unity's API; the example and the tests drive the game through it.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -83,9 +82,7 @@ namespace UnityEngine
 
 		static void Mouse (string message)
 		{
-			if (mouseTarget != null)
-				foreach (MonoBehaviour s in mouseTarget.components.OfType<MonoBehaviour> ().Where (s => s.live).ToArray ())
-					Engine.Call (s, message);
+			if (mouseTarget != null) Engine.Notify (mouseTarget, message);
 		}
 
 		static Vector2 Pointer ()

@@ -123,7 +123,6 @@ namespace UnityEngine
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public T GetComponent<T> () { return owner.GetComponent<T> (); }
 		public void SendMessage (string methodName) { owner.SendMessage (methodName); }
-		public void SendMessage (string methodName, object value) { owner.SendMessage (methodName, value); }
 	}
 
 	public class Behaviour : Component
@@ -184,7 +183,7 @@ namespace UnityEngine
 			}
 		}
 
-		public Transform parent { get { return parentTransform; } set { SetParent (value); } }
+		public Transform parent { get { return parentTransform; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int index) { return children [index]; }
 

@@ -46,11 +46,16 @@ public static class ShopScene
 	public static void Basics ()
 	{
 		Make ("Main Camera", 0, 0).AddComponent<Camera> ().transform.position = new Vector3 (0, 0, -10);
-		if (ProjectManager.MFX == null) {
-			GameObject sound = Make ("SoundManager", 0, 0);
-			sound.AddComponent<SoundManager> ();
-			sound.AddComponent<DontDestroyOnLoad> ();
-		}
+		if (ProjectManager.MFX == null) MakeSoundManager ();
+	}
+
+	/// <summary>The sound manager a first scene holds, kept across scene loads.</summary>
+	public static GameObject MakeSoundManager ()
+	{
+		GameObject sound = Make ("SoundManager", 0, 0);
+		sound.AddComponent<SoundManager> ();
+		sound.AddComponent<DontDestroyOnLoad> ();
+		return sound;
 	}
 
 	public static void Build ()

@@ -2,13 +2,14 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the game's sounds, one AudioSource per SoundName so each can loop and stop on its own.
+/// The first live copy registers itself, so the one DontDestroyOnLoad keeps stays the one played.
 /// </summary>
 public class SoundManager : MonoBehaviour {
 
 	public AudioSource[] sources;
 
 	void Awake () {
-		ProjectManager.MFX = this;
+		if (ProjectManager.MFX == null) ProjectManager.MFX = this;
 		sources = new AudioSource[System.Enum.GetValues (typeof(SoundName)).Length];
 		for (int i = 0; i < sources.Length; i++) {
 			sources [i] = gameObject.AddComponent<AudioSource> ();

@@ -129,6 +129,15 @@ namespace UnityEngine
 		}
 
 		public bool OverlapPoint (Vector2 point) { return bounds.Contains (point); }
+
+		/// <summary>The object of the Rigidbody2D on or above this collider's object, else its own.</summary>
+		internal GameObject body {
+			get {
+				for (Transform t = transform; t != null; t = t.parent)
+					if (t.GetComponent<Rigidbody2D> () != null) return t.gameObject;
+				return gameObject;
+			}
+		}
 	}
 
 	public class BoxCollider2D : Collider2D
@@ -138,6 +147,11 @@ namespace UnityEngine
 	}
 
 	public class PolygonCollider2D : Collider2D
+	{
+	}
+
+	/// <summary>A 2D body: the colliders on and under its object are one, and it hears their messages.</summary>
+	public class Rigidbody2D : Component
 	{
 	}
 
@@ -174,7 +188,7 @@ namespace UnityEngine
 			var now = new HashSet<(Collider2D, Collider2D)> ();
 			for (int i = 0; i < live.Length; i++)
 				for (int j = i + 1; j < live.Length; j++)
-					if (live [i].gameObject != live [j].gameObject && live [i].bounds.Intersects (live [j].bounds))
+					if (live [i].body != live [j].body && live [i].bounds.Intersects (live [j].bounds))
 						now.Add ((live [i], live [j]));
 			foreach (var pair in now.Where (p => !touching.Contains (p)).ToArray ())
 				Enter (pair.Item1, pair.Item2);
@@ -185,12 +199,20 @@ namespace UnityEngine
 		static void Enter (Collider2D a, Collider2D b)
 		{
 			if (a.isTrigger || b.isTrigger) {
-				Engine.Notify (a.gameObject, "OnTriggerEnter2D", true, b);
-				Engine.Notify (b.gameObject, "OnTriggerEnter2D", true, a);
+				Tell (a, "OnTriggerEnter2D", b);
+				Tell (b, "OnTriggerEnter2D", a);
 			} else {
-				Engine.Notify (a.gameObject, "OnCollisionEnter2D", true, new Collision2D { collider = b });
-				Engine.Notify (b.gameObject, "OnCollisionEnter2D", true, new Collision2D { collider = a });
+				Tell (a, "OnCollisionEnter2D", new Collision2D { collider = b });
+				Tell (b, "OnCollisionEnter2D", new Collision2D { collider = a });
 			}
+		}
+
+		/// <summary>A collider's message goes to its own object, and to its body's as well.</summary>
+		static void Tell (Collider2D c, string message, object arg)
+		{
+			GameObject body = c.body;
+			Engine.Notify (c.gameObject, message, true, arg);
+			if (body != c.gameObject) Engine.Notify (body, message, true, arg);
 		}
 	}
 }

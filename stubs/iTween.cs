@@ -1,18 +1,22 @@
 // Stand-in for iTween, the tweening library: MoveTo and ScaleTo with the keys the game passes
-// ("x", "y", "time", "delay", "easeType"). Each call adds an iTween component that moves or scales
-// its object frame by frame and removes itself when done; disabling it halts the tween.
+// ("x", "y", "time", "delay", "easeType", "looptype"). Each call adds an iTween component, in place
+// of one of the same kind, that moves or scales its object frame by frame and removes itself when
+// done, or goes back and forth for good with pingPong; disabling it halts the tween.
 using System;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
 	public enum EaseType { linear, easeInBounce, easeOutBounce }
+	public enum LoopType { none, pingPong }
 
 	bool scale;
 	float? toX, toY;
 	float time = 1, delay, elapsed;
 	EaseType easeType = EaseType.linear;
+	LoopType loopType = LoopType.none;
 	Vector3 from;
 	bool begun;
 
@@ -32,8 +36,16 @@ public class iTween : MonoBehaviour
 		return args.ContainsKey (key) ? Convert.ToSingle (args [key]) : (float?)null;
 	}
 
+	/// <summary>Stops and removes the object's tweens of one kind, "move" or "scale", at once.</summary>
+	public static void Stop (GameObject target, string type)
+	{
+		foreach (iTween tween in target.components.OfType<iTween> ().ToArray ())
+			if (tween.scale == (type == "scale")) Engine.DestroyNow (tween);
+	}
+
 	static void Launch (GameObject target, Hashtable args, bool scale)
 	{
+		Stop (target, scale ? "scale" : "move");
 		iTween tween = target.AddComponent<iTween> ();
 		tween.scale = scale;
 		tween.toX = Number (args, "x");
@@ -41,6 +53,7 @@ public class iTween : MonoBehaviour
 		tween.time = Number (args, "time") ?? 1;
 		tween.delay = Number (args, "delay") ?? 0;
 		if (args.ContainsKey ("easeType")) tween.easeType = (EaseType)args ["easeType"];
+		if (args.ContainsKey ("looptype")) tween.loopType = (LoopType)args ["looptype"];
 	}
 
 	void Update ()
@@ -58,7 +71,17 @@ public class iTween : MonoBehaviour
 		if (toY.HasValue) v.y = from.y + (toY.Value - from.y) * e;
 		if (scale) transform.localScale = v;
 		else transform.position = v;
-		if (t >= 1) Destroy (this);
+		if (t < 1) return;
+		if (loopType == LoopType.none) {
+			Destroy (this);
+			return;
+		}
+		// pingPong: the next leg goes back to where this one began.
+		Vector3 back = from;
+		from = v;
+		if (toX.HasValue) toX = back.x;
+		if (toY.HasValue) toY = back.y;
+		elapsed -= time;
 	}
 
 	float Ease (float t)

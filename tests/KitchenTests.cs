@@ -46,6 +46,17 @@ public class KitchenTests : GameTest
 		Host.Release ();
 	}
 
+	/// <summary>A jar on a Rigidbody2D, with its own collider and the child's trigger, off, that the spoon dips into.</summary>
+	static GameObject Jar (string name, float x, string child, GameObject table)
+	{
+		GameObject jar = ShopScene.SpriteBox (name, x, 3, table);
+		jar.AddComponent<Rigidbody2D> ();
+		PolygonCollider2D dip = ShopScene.Make (child, x, 3, jar).AddComponent<PolygonCollider2D> ();
+		dip.isTrigger = true;
+		dip.enabled = false;
+		return jar;
+	}
+
 	[Fact]
 	public void MixingTakesEachIngredientThenStirsSixStagesAndLoadsBaking ()
 	{
@@ -61,9 +72,7 @@ public class KitchenTests : GameTest
 			spoon.on_spoon_off = ShopScene.Make ("flour-in-spoone", -5, 1, flourSpoon, false);
 			spoon.flour_in_bowl = ShopScene.Make ("FlourInBowl", 2, -2.5f, null, false);
 			spoon.next_obj = ShopScene.Make ("SugarLabel", -3, 4, null, false);
-			GameObject jar = ShopScene.SpriteBox ("FlourJar", -5, 3, table);
-			jar.AddComponent<PolygonCollider2D> ().isTrigger = true;
-			ShopScene.Make ("flour", -5, 3, jar).AddComponent<PolygonCollider2D> ().enabled = false;
+			GameObject jar = Jar ("FlourJar", -5, "flour", table);
 			jar.AddComponent<clicked_check_asfa> ().msg = "floor";
 			jar.AddComponent<floor_scripit> ().spoon_collider = flourSpoon;
 			Anim (jar, true);
@@ -73,9 +82,7 @@ public class KitchenTests : GameTest
 			sugarSpoon.GetComponent<Drag> ().enabled = false;
 			Pulse (sugarSpoon, false);
 			Anim (sugarSpoon);
-			GameObject sugarJar = ShopScene.SpriteBox ("SugarJar", -3, 3, table);
-			sugarJar.AddComponent<PolygonCollider2D> ().isTrigger = true;
-			ShopScene.Make ("sugar", -3, 3, sugarJar).AddComponent<PolygonCollider2D> ().enabled = false;
+			GameObject sugarJar = Jar ("SugarJar", -3, "sugar", table);
 			sugarJar.AddComponent<clicked_check_asfa> ().msg = "sugar";
 			Anim (sugarJar);
 			sugar sugarScript = sugarJar.AddComponent<sugar> ();
@@ -118,6 +125,7 @@ public class KitchenTests : GameTest
 		Find ("FlourJar").SendMessage ("floor_animation");
 		Host.Drag (At ("FlourSpoon"), At ("FlourJar"));
 		Assert.Null (Find ("FlourJar"));
+		Assert.NotNull (Find ("flour-in-spoone"));
 		Assert.True (Get<Animator> ("FlourSpoon").enabled);
 		Find ("FlourSpoon").SendMessage ("add_flour");
 		Find ("FlourSpoon").SendMessage ("reset_spoon");
@@ -476,6 +484,7 @@ public class KitchenTests : GameTest
 		Assert.True (Get<ParticleSystem> ("fry_particles").isPlaying);
 		Assert.True (Playing (SoundName.fry_idle2));
 		Assert.False (Get<iTweenScaleHelper_telrara> ("FryButton").enabled);
+		Assert.Null (Get<iTween> ("FryButton"));
 
 		Host.Drag (At ("FriedDonut"), At ("Plate"));
 		Assert.Equal (new Vector2 (-0.05f, 0.32f), At ("FriedDonut"));
@@ -497,6 +506,29 @@ public class KitchenTests : GameTest
 		Assert.NotNull (Find ("PlateHeart"));
 		Assert.Null (Find ("ItemCircle"));
 		Assert.Null (Find ("PlateStar"));
+	}
+
+	[Fact]
+	public void APressHaltsAFreshPulseOnAnyFrameOfIt ()
+	{
+		Open ("Mixing_CupCake", () => {
+			GameObject jar = ShopScene.Make ("Jar", 0, 0);
+			Pulse (jar);
+			Anim (jar);
+			ShopScene.SpriteBox ("Lid", 0, 1, jar).AddComponent<click_checked> ();
+		});
+		iTweenScaleHelper_telrara pulse = Get<iTweenScaleHelper_telrara> ("Jar");
+		for (int k = 0; k < 52; k++) {
+			pulse.enabled = false;
+			pulse.enabled = true;
+			Assert.True (Get<iTween> ("Jar").enabled);
+			Host.Run (k * Host.deltaTime);
+			Get<BoxCollider2D> ("Lid").enabled = true;
+			Host.Click (At ("Lid"));
+			Vector3 halted = pulse.transform.localScale;
+			Host.Frame ();
+			Assert.Equal (halted, pulse.transform.localScale);
+		}
 	}
 
 	[Fact]

@@ -85,12 +85,8 @@ public class MenuTests : GameTest
 	[Fact]
 	public void CrossPromotionShowsOnlyInTheMainMenu ()
 	{
-		Host.Build (() => {
-			GameObject panel = M ("CrossPromo");
-			panel.AddComponent<ActiveThisInScene> ();
-			// Kept across scenes, as the first scene keeps it.
-			Object.DontDestroyOnLoad (panel);
-		});
+		// Kept across scenes as a child of the first scene's persistent sound manager.
+		Host.Build (() => M ("CrossPromo", ShopScene.MakeSoundManager ()).AddComponent<ActiveThisInScene> ());
 		System.Action menu = () => {
 			Dialogs ();
 			M ("Check Links").AddComponent<CheckLink> ();
@@ -245,13 +241,17 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void OnePersistentCopySurvivesSceneLoads ()
+	public void OnePersistentSoundManagerSurvivesSceneLoadsAndPlays ()
 	{
-		Host.AddScene ("Splash", -1, () => M ("Keeper").AddComponent<DontDestroyOnLoad> ());
-		for (int i = 0; i < 3; i++) Host.Load ("Splash");
+		Host.AddScene ("Splash", -1, () => ShopScene.MakeSoundManager ());
+		Host.Load ("Splash");
+		SoundManager first = ProjectManager.MFX;
+		foreach (string scene in new [] { "Main Menu", "Shop", "Splash", "Splash" }) Host.Load (scene);
 		Host.Frame ();
 		Assert.Single (Object.FindObjectsOfType<DontDestroyOnLoad> ());
-		Assert.NotNull (Find ("Keeper"));
+		Assert.Same (first, ProjectManager.MFX);
+		ProjectManager.PlaySound (SoundName.btn_press);
+		Assert.True (first.sources [(int)SoundName.btn_press].isPlaying);
 	}
 
 	[Fact]

@@ -185,10 +185,11 @@ namespace UnityEngine
 		internal static void Step ()
 		{
 			Collider2D[] live = Live ();
+			GameObject[] bodies = live.Select (c => c.body).ToArray ();
 			var now = new HashSet<(Collider2D, Collider2D)> ();
 			for (int i = 0; i < live.Length; i++)
 				for (int j = i + 1; j < live.Length; j++)
-					if (live [i].body != live [j].body && live [i].bounds.Intersects (live [j].bounds))
+					if (bodies [i] != bodies [j] && live [i].bounds.Intersects (live [j].bounds))
 						now.Add ((live [i], live [j]));
 			foreach (var pair in now.Where (p => !touching.Contains (p)).ToArray ())
 				Enter (pair.Item1, pair.Item2);

@@ -9,14 +9,14 @@ public class OnCartItemCollision : MonoBehaviour
     public string methodToCallOnCheckCount="MoveCartAndItems";
     public bool playHandAnim = true;
     /// <summary>
-    /// Shared by every instance, so taps on all items in the scene add to one tally, and it keeps
-    /// its value across scene loads.
+    /// Shared by every instance, so taps on all items in the scene add to one tally; each item's
+    /// Start sets it back to 0, so a scene loaded again starts a new tally.
     /// </summary>
     static int count = 0;
 	// Use this for initialization
 	void Start () 
 	{
-		
+		count = 0;
 	}
 
     public void OnClickSpriteOnOff()

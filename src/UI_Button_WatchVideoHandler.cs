@@ -47,7 +47,7 @@ public class UI_Button_WatchVideoHandler : MonoBehaviour
 
 	public void WatchVideoCaller()
 	{
-		if (GameObject.Find ("WatchVideoHandler").activeInHierarchy) {
+		if (GameObject.Find ("WatchVideoHandler") != null) {
 
 			PlayerPrefs.SetString ("ObjectToFind", this.gameObject.name);
 

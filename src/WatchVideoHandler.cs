@@ -55,7 +55,7 @@ public class WatchVideoHandler : MonoBehaviour
 
 	public void WatchVideoCaller()
 	{
-		if (GameObject.Find ("WatchVideoHandler").activeInHierarchy) {
+		if (GameObject.Find ("WatchVideoHandler") != null) {
 
 			PlayerPrefs.SetString ("ObjectToFind", this.gameObject.name);
 

@@ -42,7 +42,7 @@ public class dou_change_telrara : MonoBehaviour
         {
             counter1 = 0;
             GetComponent<BoxCollider2D>().enabled = false;
-            col.gameObject.SetActive(false);
+            this.col.SetActive(false);
             tray_obj_1.GetComponent<BoxCollider2D>().enabled = true;
             tray_obj_2.GetComponent<BoxCollider2D>().enabled = true;
             tray_obj_3.GetComponent<BoxCollider2D>().enabled = true;
@@ -50,6 +50,7 @@ public class dou_change_telrara : MonoBehaviour
            col_next.SetActive(true);
             hand_left.SetActive(true);
 
+            return;
         }
         counter1++;
     }

@@ -401,7 +401,8 @@ public class KitchenTests : GameTest
 			roll.tray_obj_1 = trays [0];
 			roll.tray_obj_2 = trays [1];
 			roll.tray_obj_3 = trays [2];
-			Dragged ("Belan", -1.5f, 1.8f, "belan");
+			roll.col = ShopScene.Make ("BelanGroup", -1.5f, 1.8f);
+			Dragged ("Belan", -1.5f, 1.8f, "belan", roll.col);
 			GameObject stamp = Dragged ("Stamp", -4, 3, "shaper");
 			stamp.GetComponent<Drag> ().hand_left = roll.hand_left;
 			stamp.SetActive (false);
@@ -426,7 +427,7 @@ public class KitchenTests : GameTest
 			Assert.Null (Find ("Roll" + ((i + 1) / 2 - 1)));
 		}
 		Host.Release ();
-		Assert.Null (Find ("Belan"));
+		Assert.Null (Find ("BelanGroup"));
 		Assert.True (Get<BoxCollider2D> ("Tray_star").enabled);
 		Assert.NotNull (Find ("HandLeft"));
 

@@ -174,7 +174,7 @@ public class MenuTests : GameTest
 	public void CartTapsCountRunTheirMethodAndTheCoinsGoInOrder ()
 	{
 		var items = new OnCartItemCollision[5];
-		Open ("Cart", () => {
+		System.Action cart = () => {
 			M ("CartHand");
 			ShopScene.Make ("Character", 9, -1);
 			for (int i = 0; i < 3; i++) items [i] = Tapped ("Chip" + i, i, 3, "MoveCartAndItems");
@@ -184,7 +184,10 @@ public class MenuTests : GameTest
 			foreach (string name in new [] { "Done_2", "Done_3", "Org_Btn0", "Org_Btn1", "Org_Btn2", "Org_Btn3" })
 				ShopScene.SpriteBox (name, 0, 5, null, false, false);
 			foreach (string coin in new [] { "C_5", "C_10", "C_20", "C_30" }) Tapped (coin, 8.88f, 9, "").GetComponent<BoxCollider2D> ().enabled = false;
-		});
+		};
+		Open ("Cart", cart);
+		items [0].SendMessage ("OnClickSpriteOnOff");
+		Open ("Cart", cart);
 		items [0].EnableBoxCollider ();
 		Assert.Equal (new Vector2 (0.4f, -1), At ("CartHand"));
 		items [0].SendMessage ("OnClickSpriteOnOff");

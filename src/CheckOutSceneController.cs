@@ -101,7 +101,7 @@ public class CheckOutSceneController : MonoBehaviour {
 		// Range with int bounds excludes the upper bound, so this picks child 0 to 4; "Prices"
 		// needs at least five children.
 		int randPrice = Random.Range (0, 5);
-		GameObject.Find ("Prices").transform.GetChild (randPrice).transform.GetComponent<SpriteRenderer> ().enabled = true;
+		GameObject.Find ("Prices").transform.GetChild (randPrice).GetComponent<SpriteRenderer> ().enabled = true;
 
 
 		yield return new WaitForSeconds (0.4f);
@@ -116,7 +116,7 @@ public class CheckOutSceneController : MonoBehaviour {
 		yield return new WaitForSeconds (1.5f);
 
 		// The same randPrice child is hidden, so the price shown and the one cleared always match.
-		GameObject.Find ("Prices").transform.GetChild (randPrice).transform.GetComponent<SpriteRenderer> ().enabled = false;
+		GameObject.Find ("Prices").transform.GetChild (randPrice).GetComponent<SpriteRenderer> ().enabled = false;
 
 		yield return new WaitForSeconds (1f);
 

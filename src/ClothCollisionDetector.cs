@@ -23,12 +23,12 @@ public class ClothCollisionDetector : MonoBehaviour {
         // Exact mode needs the names to be equal; the other mode accepts any name containing the
         // reference name, such as clones.
         if (iShouldCheckExactString) {
-			if (col.gameObject.name == detectCollisionWith.gameObject.name) {
+			if (col.gameObject.name == detectCollisionWith.name) {
 				targetObject.SendMessage (message);
 				collidedObject = col.gameObject;
 			}
 		}else{
-			if (col.gameObject.name.Contains (detectCollisionWith.gameObject.name)) {
+			if (col.gameObject.name.Contains (detectCollisionWith.name)) {
 				targetObject.SendMessage (message);
 				collidedObject = col.gameObject;
 			}

@@ -22,7 +22,7 @@ public class CompletionParticle : MonoBehaviour {
         // Every child must have a ParticleSystem, or this loop throws.
         for (int i = 0; i < this.gameObject.transform.childCount; i++)
         {
-            this.gameObject.transform.GetChild(i).transform.GetComponent<ParticleSystem>().Play();
+            this.gameObject.transform.GetChild(i).GetComponent<ParticleSystem>().Play();
         }
         StartCoroutine (Wait ());
 	}

@@ -58,11 +58,11 @@ public class DecorController : MonoBehaviour {
 	}
 
 	void PlaceSprinkleOrg(){
-		Debug.Log ("PlaceSprinkleOrg : "+placedObjects [Index].gameObject.name);
+		Debug.Log ("PlaceSprinkleOrg : "+placedObjects [Index].name);
 
 		// Targets whose name contains "Bunties" get a bunty stamp even when this sprinkle handler
 		// was called.
-		if (placedObjects [Index].gameObject.name.Contains ("Bunties")) {
+		if (placedObjects [Index].name.Contains ("Bunties")) {
 			PlaceBuntiesOrg ();
 		} else {
 			// The template is shown only while it is cloned, so the clone starts visible and the

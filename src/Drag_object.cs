@@ -93,7 +93,7 @@ public class Drag_object : MonoBehaviour
             GameObject.Find("Indicator").GetComponent<SpriteRenderer>().enabled = true;
 
             MyPrefebClone = Instantiate(MyPrefeb, new Vector3(-2.5f, -0.3f, 0f), Quaternion.identity) as GameObject;
-            MyPrefebClone.transform.SetParent(GameObject.Find("Rotate").gameObject.transform);
+            MyPrefebClone.transform.SetParent(GameObject.Find("Rotate").transform);
 
             // Removes the button so this ingredient can be added only once.
             Destroy(GetComponent<Button>());
@@ -126,7 +126,7 @@ public class Drag_object : MonoBehaviour
         if (IceCream != null)
         {
             IceCream_Clone = Instantiate(IceCream, new Vector3(0f, 2.66f, 0f), Quaternion.identity) as GameObject;
-            IceCream_Clone.transform.SetParent(GameObject.Find("Rotate").gameObject.transform);
+            IceCream_Clone.transform.SetParent(GameObject.Find("Rotate").transform);
             MyPrefeb.SetActive(false);
         }
     }

@@ -85,7 +85,7 @@ public class OnCartItemCollision : MonoBehaviour
             if (playHandAnim)
             {
                 // Places the hand 0.4 right of and 1 unit below this item.
-                HandIndicator.GetComponent<Transform>().position = new Vector2(gameObject.transform.position.x + 0.4f, gameObject.transform.position.y - 1);
+                HandIndicator.transform.position = new Vector2(gameObject.transform.position.x + 0.4f, gameObject.transform.position.y - 1);
             }
         }
     }

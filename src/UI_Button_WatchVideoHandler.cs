@@ -70,8 +70,8 @@ public class UI_Button_WatchVideoHandler : MonoBehaviour
 
 			for (int i = 0; i < this.gameObject.transform.childCount; i++)
 			{
-				if (this.gameObject.transform.GetChild (i).transform.name.Contains ("video")) {
-					Destroy (this.gameObject.transform.GetChild (i).transform.gameObject);
+				if (this.gameObject.transform.GetChild (i).name.Contains ("video")) {
+					Destroy (this.gameObject.transform.GetChild (i).gameObject);
 				}
 			}
 		// Runs even when no video child exists, so this path always leaves the Button clickable.

@@ -83,8 +83,8 @@ public class WatchVideoHandler : MonoBehaviour
 		// Only children whose name contains "video" are removed. Destroy is deferred, so
 		// childCount and the indices stay stable during this loop.
 		for (int i = 0; i < this.gameObject.transform.childCount; i++) {
-			if (this.gameObject.transform.GetChild (i).transform.name.Contains ("video")) {
-				Destroy (this.gameObject.transform.GetChild (i).transform.gameObject);
+			if (this.gameObject.transform.GetChild (i).name.Contains ("video")) {
+				Destroy (this.gameObject.transform.GetChild (i).gameObject);
 			}
 		}
 	}

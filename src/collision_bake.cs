@@ -70,7 +70,7 @@ public class collision_bake : MonoBehaviour
     {
         transform.parent.GetComponent<iTweenScaleHelper_telrara>().enabled = true;
         // Makes the filled pan's shape child clickable on the parent.
-        transform.parent.transform.Find(pan_activate_telrara.msg).GetComponent<BoxCollider2D>().enabled = true;
+        transform.parent.Find(pan_activate_telrara.msg).GetComponent<BoxCollider2D>().enabled = true;
         bag_obj.gameObject.SetActive(false);
         door_open.SetActive(true);
         door_close.SetActive(false);

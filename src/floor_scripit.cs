@@ -10,7 +10,7 @@ public class floor_scripit : MonoBehaviour
     /// </summary>
     public void floor_animation()
     {
-        spoon_collider.gameObject.GetComponent<Collider2D>().enabled = true;
+        spoon_collider.GetComponent<Collider2D>().enabled = true;
         spoon_collider.GetComponent<iTweenScaleHelper_telrara>().enabled = true;
         gameObject.GetComponent<Collider2D>().enabled = false;
         transform.Find("flour").GetComponent<PolygonCollider2D>().enabled = true;
@@ -23,7 +23,7 @@ public class floor_scripit : MonoBehaviour
 
     public void spoon_animation()
     {
-        spoon_collider.gameObject.GetComponent<Collider2D>().enabled = false;
+        spoon_collider.GetComponent<Collider2D>().enabled = false;
     }
 
     /// <summary>
@@ -34,8 +34,8 @@ public class floor_scripit : MonoBehaviour
     {
         ProjectManager.PlaySound(SoundName.Drag_Drop);
         spoon_collider.GetComponent<iTween>().enabled = false;
-        spoon_collider.gameObject.GetComponent<Animator>().enabled = true;
-        spoon_collider.gameObject.transform.Find("flour-in-spoone").gameObject.SetActive(true);
+        spoon_collider.GetComponent<Animator>().enabled = true;
+        spoon_collider.transform.Find("flour-in-spoone").gameObject.SetActive(true);
         Invoke("destroy_object", 2f);
         // The Invoke is scheduled before the object is deactivated.
         gameObject.SetActive(false);

@@ -132,7 +132,7 @@ public class pan_activate_telrara : MonoBehaviour
         // negative and the byte cast wraps around.
         for (int i = 0; i < 9; i++)
         {
-            ImageInpan[i].GetComponent<SpriteRenderer>().color = new Color32((byte)255, (byte)235, (byte)(255 - (30 * color_min)), (byte)255);
+            ImageInpan[i].GetComponent<SpriteRenderer>().color = new Color32(255, 235, (byte)(255 - (30 * color_min)), 255);
         }
 
         color_min++;
@@ -145,7 +145,7 @@ public class pan_activate_telrara : MonoBehaviour
          color_min = 1;
         for (int i = 0; i < 9; i++)
         {
-            ImageInpan[i].GetComponent<SpriteRenderer>().color = new Color32((byte)255, (byte)255, (byte)(255 ), (byte)255);
+            ImageInpan[i].GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 255);
         }
 
        

@@ -15,7 +15,7 @@ public class place_in_tray_telrara : MonoBehaviour
     void OnTriggerEnter2D(Collider2D col)
     {
         ProjectManager.PlaySound(SoundName.Drag_Drop);
-        on_tray.gameObject.SetActive(true);
+        on_tray.SetActive(true);
         gameObject.SetActive(false);
         Invoke("next_scene", 1f);
     }

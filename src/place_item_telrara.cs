@@ -16,7 +16,7 @@ public class place_item_telrara : MonoBehaviour
     void OnCollisionEnter2D(Collision2D coll)
     {
         // A slot accepts only the item whose msg matches its own.
-        if (msg == Drag_items_telrara.msg_check.ToString())
+        if (msg == Drag_items_telrara.msg_check)
         {
             hint.SetActive(false);
             coll.gameObject.SetActive(false);

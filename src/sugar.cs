@@ -12,9 +12,9 @@ public class sugar : MonoBehaviour
     public void spoon_on()
     {
         spoon_collider.GetComponent<Drag>().enabled = true;
-        spoon_collider.gameObject.GetComponent<BoxCollider2D>().enabled = true;
+        spoon_collider.GetComponent<BoxCollider2D>().enabled = true;
         spoon_collider.GetComponent<iTweenScaleHelper_telrara>().enabled = true;
-        cheez_colider.gameObject.SetActive(false);
+        cheez_colider.SetActive(false);
         GetComponent<Collider2D>().enabled = false;
         transform.Find("sugar").GetComponent<PolygonCollider2D>().enabled = true;
     }
@@ -26,14 +26,14 @@ public class sugar : MonoBehaviour
     {
         ProjectManager.PlaySound(SoundName.Drag_Drop);
         spoon_collider.GetComponent<iTween>().enabled = false;
-        spoon_collider.gameObject.GetComponent<Animator>().enabled = true;
+        spoon_collider.GetComponent<Animator>().enabled = true;
         Invoke("reset", 2f);
     }
 
     public void reset()
     {
         transform.parent.GetComponent<Animator>().SetInteger("state", 1);
-        spoon_collider.gameObject.GetComponent<BoxCollider2D>().enabled = false;
+        spoon_collider.GetComponent<BoxCollider2D>().enabled = false;
         spoon_collider.GetComponent<Drag>().enabled = false;
 
     }

@@ -10,7 +10,7 @@ public class Drag : MonoBehaviour
     bool check = false;
     public float moveAway = 10f;
     public GameObject hand_left;
-    Vector3 Initial_posoition;
+    Vector3 initialPosition;
     Vector2 offset;
     public string msg;
     public static string msg_check;
@@ -41,7 +41,7 @@ public class Drag : MonoBehaviour
             }
             // The press position is saved every time, and release always snaps back to it. A drop
             // therefore has to act through a trigger or collision while the object is still held.
-            Initial_posoition = transform.position;
+            initialPosition = transform.position;
             // Static, so it holds the msg of whichever Drag instance was pressed last.
             msg_check = msg;
             // moveAway lifts the object above the finger. With moveAway 10, the first drag frame
@@ -78,7 +78,7 @@ public class Drag : MonoBehaviour
                 transform.Rotate(0, 0, 316.7375f);
 
             }
-            transform.position = Initial_posoition;
+            transform.position = initialPosition;
         }
     }
 }

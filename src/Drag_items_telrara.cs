@@ -5,7 +5,7 @@ public class Drag_items_telrara : MonoBehaviour
     bool check = false;
     public float moveAway = 1f;
     public GameObject hint;
-    Vector3 Initial_posoition;
+    Vector3 initialPosition;
     Vector2 offset;
     public string msg;
     public static string msg_check;
@@ -22,7 +22,7 @@ public class Drag_items_telrara : MonoBehaviour
         if (Utility.getTouched_Phase2D(0) == TouchPhase.Began && Utility.isClicked_2D(GetComponent<BoxCollider2D>()))
         {
             check = true;
-            Initial_posoition = transform.position;
+            initialPosition = transform.position;
             msg_check = msg;
             hint.SetActive(true);
             // With the default moveAway of 1, the item jumps 1 unit above the finger on the first
@@ -39,7 +39,7 @@ public class Drag_items_telrara : MonoBehaviour
             check = false;
             // Release always returns the item; a correct drop deactivates it in place_item_telrara
             // instead.
-            transform.position = Initial_posoition;
+            transform.position = initialPosition;
             hint.SetActive(false);
         }
     }

@@ -49,8 +49,8 @@ public class Drag_object : MonoBehaviour
     {
         // The fixed z of 10 is the depth ScreenToWorldPoint uses for the touch point.
         Vector3 mousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, distance);
-        Vector3 cubepos = Camera.main.ScreenToWorldPoint(mousePos);
-        transform.position = new Vector2(cubepos.x + offset.x, cubepos.y + offset.y);
+        Vector3 worldPos = Camera.main.ScreenToWorldPoint(mousePos);
+        transform.position = new Vector2(worldPos.x + offset.x, worldPos.y + offset.y);
     }
 
     void OnMouseUp()

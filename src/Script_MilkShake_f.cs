@@ -37,15 +37,15 @@ public class Script_MilkShake_f : MonoBehaviour {
         NextPacket.SetActive(true);
         GameObject.Find("milk_s").GetComponent<SpriteRenderer>().enabled = true;
 
-        GameObject transformGm = GameObject.Find("ItemCollection_1");
+        GameObject itemCollection = GameObject.Find("ItemCollection_1");
 
         // Turns off every item button in ItemCollection_1 so no ingredient can be added while milk
         // is poured.
-        for (int i = 0; i < transformGm.transform.childCount; i++)
+        for (int i = 0; i < itemCollection.transform.childCount; i++)
         {
-            if (transformGm.transform.GetChild(i).GetComponent<UnityEngine.UI.Button>() != null)
+            if (itemCollection.transform.GetChild(i).GetComponent<UnityEngine.UI.Button>() != null)
             {
-                transformGm.transform.GetChild(i).GetComponent<UnityEngine.UI.Button>().enabled = false;
+                itemCollection.transform.GetChild(i).GetComponent<UnityEngine.UI.Button>().enabled = false;
             }
         }
     }

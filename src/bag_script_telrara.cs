@@ -4,8 +4,8 @@ public class bag_script_telrara : MonoBehaviour {
 
     Vector2 offset;
     bool check = false;
-    Vector3 Initial_posoition;
-    Sprite IntinalSprite;
+    Vector3 initialPosition;
+    Sprite initialSprite;
     public Sprite[] change_on_click;
     public string msg;
     public GameObject hand_hint;
@@ -19,7 +19,7 @@ public class bag_script_telrara : MonoBehaviour {
     {
         if (Utility.getTouched_Phase2D(0) == TouchPhase.Began && Utility.isClicked_2D(GetComponent<BoxCollider2D>()))
         {
-            Initial_posoition=transform.position;
+            initialPosition=transform.position;
             check = true;
 			// Keeps the grab point under the finger, so the bag does not jump.
 			offset = new Vector2(gameObject.transform.position.x - Utility.getPositionVector2().x,gameObject.transform.position.y-Utility.getPositionVector2().y);
@@ -35,7 +35,7 @@ public class bag_script_telrara : MonoBehaviour {
                 // dragged and returns to 2 on release.
                 transform.Find(pan_activate_telrara.msg).GetComponent<SpriteRenderer>().sortingOrder = 3;
                 // The current sprite is saved so release can restore it.
-                IntinalSprite = transform.Find(pan_activate_telrara.msg).GetComponent<SpriteRenderer>().sprite;
+                initialSprite = transform.Find(pan_activate_telrara.msg).GetComponent<SpriteRenderer>().sprite;
                 // change_on_click order is circle 0, heart 1, star 2, which differs from the order
                 // of these checks.
                 if (pan_activate_telrara.msg == "circle") { transform.Find(pan_activate_telrara.msg).GetComponent<SpriteRenderer>().sprite = change_on_click[0]; }
@@ -50,10 +50,10 @@ public class bag_script_telrara : MonoBehaviour {
 		if (Utility.getTouched_Phase2D(0) == TouchPhase.Ended && check)
         {
             check = false;
-            transform.position = Initial_posoition;
+            transform.position = initialPosition;
             if (msg == "baking")
             {
-                transform.Find(pan_activate_telrara.msg).GetComponent<SpriteRenderer>().sprite = IntinalSprite;
+                transform.Find(pan_activate_telrara.msg).GetComponent<SpriteRenderer>().sprite = initialSprite;
                 transform.Find(pan_activate_telrara.msg).GetComponent<SpriteRenderer>().sortingOrder = 2;
             }
         }

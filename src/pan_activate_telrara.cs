@@ -12,7 +12,7 @@ public class pan_activate_telrara : MonoBehaviour
     /// Step counter for color_change; each call darkens the blue channel by 30 more, and
     /// color_reset puts it back to 1.
     /// </summary>
-    static int color_min = 1;
+    static int color_step = 1;
     /// <summary>
     /// Shared by every pan through setactive; it holds the name of the child object to show, such
     /// as "star".
@@ -132,17 +132,17 @@ public class pan_activate_telrara : MonoBehaviour
         // negative and the byte cast wraps around.
         for (int i = 0; i < 9; i++)
         {
-            ImageInpan[i].GetComponent<SpriteRenderer>().color = new Color32(255, 235, (byte)(255 - (30 * color_min)), 255);
+            ImageInpan[i].GetComponent<SpriteRenderer>().color = new Color32(255, 235, (byte)(255 - (30 * color_step)), 255);
         }
 
-        color_min++;
+        color_step++;
     }
 
 
     public void color_reset()
     {
         
-         color_min = 1;
+         color_step = 1;
         for (int i = 0; i < 9; i++)
         {
             ImageInpan[i].GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 255);

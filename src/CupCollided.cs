@@ -28,7 +28,7 @@ public class CupCollided : MonoBehaviour {
         ProjectManager.EnableDisableSpriteRenderer(this.gameObject, true);
 		// Resets the tint to opaque white so the landed cup shows at full color, whatever color
 		// the preview used.
-		this.gameObject.GetComponent<SpriteRenderer>().color = new Color(1,1,1);
+		this.gameObject.GetComponent<SpriteRenderer>().color = Color.white;
 	
 		SetCupDrag (false);
 		ProjectManager.EnableDisableButtonFunctionality (onOffButton, true);

@@ -36,7 +36,7 @@ public class Drag : MonoBehaviour
             if (msg == "electric")
             {
                 transform.rotation = Quaternion.identity;
-                transform.localScale = new Vector3(1, 1, 1);
+                transform.localScale = Vector3.one;
                 GetComponent<iTween>().enabled = false;
             }
             // The press position is saved every time, and release always snaps back to it. A drop

@@ -38,7 +38,7 @@ public class Drag_object : MonoBehaviour
     /// </summary>
     static int count = 0;
 
-    Vector3 initialPos = new Vector3(0f, 0f, 0f);
+    Vector3 initialPos = Vector3.zero;
 
     void Start()
     {

@@ -9,7 +9,7 @@ public class butterScript : MonoBehaviour
     void OnTriggerEnter2D(Collider2D other)
     {
         ProjectManager.PlaySound(SoundName.Drag_Drop);
-        GetComponent<iTweenScaleHelper_telrara>().EndPoint = new Vector3(1f, 1f, 1f);
+        GetComponent<iTweenScaleHelper_telrara>().EndPoint = Vector3.one;
         GetComponent<iTween>().enabled = false;
         gameObject.GetComponent<BoxCollider2D>().enabled = false;
         GetComponent<Animator>().enabled = true;
